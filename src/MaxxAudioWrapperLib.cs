@@ -132,6 +132,44 @@ namespace MaxxAudioWrapperLib
     [ComVisible(false)]
     public delegate void IWavesEvents_OnWavesSettingChangedEventHandler();
 
+    [ComEventInterface(typeof(IWavesEvents), typeof(IWavesEvents_EventProvider)), ComVisible(false)]
+    public interface IWavesEvents_Event
+    {
+        // Events
+        event IWavesEvents_OnWavesSettingChangedEventHandler OnWavesSettingChanged;
+    }
+
+    [ComImport(), Guid("000E9D32-D87C-47BE-B31B-418C1FEEFA8A"), CoClass(typeof(WavesAPIClass))]
+    public interface WavesAPI : IWavesAPI, IWavesEvents_Event
+    {
+    }
+
+    internal sealed partial class IWavesEvents_EventProvider
+    {
+        // Events
+        event IWavesEvents_OnWavesSettingChangedEventHandler IWavesEvents_Event.OnWavesSettingChanged
+        {
+            add { this.add_OnWavesSettingChanged(value); }
+            remove { this.remove_OnWavesSettingChanged(value); }
+        }
+
+        // Methods
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (IWavesEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                }
+            }
+        }
+    }
+
     [TypeLibType(((short)((TypeLibTypeFlags.FCanCreate)))), ComImport(), Guid("A7345953-3928-44BC-9FF3-D24C26C3CAB1"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("MaxxAudioWrapperLib.IWavesEvents\0\0")]
     public class WavesAPIClass : IWavesAPI, MaxxAudioWrapperLib.WavesAPI, IWavesEvents_Event
     {
@@ -190,6 +228,9 @@ namespace MaxxAudioWrapperLib
         public virtual extern void SaveCaptureUserPreset([In] uint index);
         [DispId(0x3e), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void SetCaptureDefaults([In, MarshalAs(UnmanagedType.BStr)] ref string pFilePath, [Out] out bool pVal);
+
+        // Events
+        public virtual extern event IWavesEvents_OnWavesSettingChangedEventHandler OnWavesSettingChanged;
     }
 
     public enum eEQPresetName
