@@ -8,9 +8,9 @@ namespace MaxxAudioWrapperLib
     using System.Runtime.InteropServices;
     using System.Runtime.InteropServices.ComTypes;
 
-    [TypeLibType(((short)((TypeLibTypeFlags.FDispatchable))))]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     [Guid("2C8939B0-D0E4-4673-91FA-D6069F96DC0A")]
-    [InterfaceType(((short)((ComInterfaceType.InterfaceIsIDispatch | ComInterfaceType.InterfaceIsDual))))]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch | ComInterfaceType.InterfaceIsDual)]
     [ComImport()]
     public interface IWavesEvents
     {
@@ -43,7 +43,7 @@ namespace MaxxAudioWrapperLib
     }
 
     [Guid("000E9D32-D87C-47BE-B31B-418C1FEEFA8A")]
-    [TypeLibType(((short)((TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible))))]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible)]
     [ComImport()]
     public interface IWavesAPI
     {
@@ -170,7 +170,7 @@ namespace MaxxAudioWrapperLib
         }
     }
 
-    [TypeLibType(((short)((TypeLibTypeFlags.FCanCreate)))), ComImport(), Guid("A7345953-3928-44BC-9FF3-D24C26C3CAB1"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("MaxxAudioWrapperLib.IWavesEvents\0\0")]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate), ComImport(), Guid("A7345953-3928-44BC-9FF3-D24C26C3CAB1"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("MaxxAudioWrapperLib.IWavesEvents\0\0")]
     public class WavesAPIClass : IWavesAPI, MaxxAudioWrapperLib.WavesAPI, IWavesEvents_Event
     {
         // Methods
