@@ -16,10 +16,8 @@ namespace MaxxAudioWrapperLib
 		private IConnectionPoint m_ConnectionPoint;
 		private void Init()
 		{
-			IConnectionPoint connectionPoint = null;
-			Guid eventsGuid = new Guid("2C8939B0-D0E4-4673-91FA-D6069F96DC0A");
-			m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-			m_ConnectionPoint = connectionPoint;
+			Guid eventsGuid = typeof(IWavesEvents).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new ArrayList();
 		}
 		public void add_OnWavesSettingChanged(IWavesEvents_OnWavesSettingChangedEventHandler handler)
@@ -31,11 +29,9 @@ namespace MaxxAudioWrapperLib
 					Init();
 				}
 				IWavesEvents_SinkHelper sinkHelper = new IWavesEvents_SinkHelper();
-				int cookie = 0;
 				// The cookie returned here is the only key Unadvise accepts, so it is kept on the
 				// helper.
-				m_ConnectionPoint.Advise(sinkHelper, out cookie);
-				sinkHelper.m_dwCookie = cookie;
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
 				sinkHelper.m_OnWavesSettingChangedDelegate = handler;
 				m_aEventSinkHelpers.Add(sinkHelper);
 			}
